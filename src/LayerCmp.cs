@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace ZenreVia.MapTool {
+    /// <summary>
+    /// Scene object holding one Layer.
+    /// </summary>
+    public class LayerCmp : MonoBehaviour {
+        [SerializeField]
+        Layer layer;
+
+        public Layer Layer {
+            get {
+                return layer;
+            }
+            set {
+                layer = value;
+                // The GameObject is renamed to the layer's name, so value must not be null.
+                name = layer.Name;
+            }
+        }
+
+        public void AddLineStrip () {
+        }
+        public void UpdateAllLineStrips () {
+        }
+    }
+}

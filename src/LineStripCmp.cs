@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZenreVia.MapTool {
+    /// <summary>
+    /// Component with no members.
+    /// </summary>
+    public class LineStripCmp : MonoBehaviour {
+    }
+}
