@@ -20,8 +20,13 @@ namespace ZenreVia.MapTool {
         }
 
         public void AddLineStrip () {
+            // The new strip is drawn under this layer's object.
+            layer.Lines.Add (new LineStrip (transform));
         }
         public void UpdateAllLineStrips () {
+            foreach (LineStrip lineStrip in layer.Lines) {
+                lineStrip.Update ();
+            }
         }
     }
 }
