@@ -117,37 +117,37 @@ namespace ZenreVia.MapTool {
             return error;
         }
         static string Apply (string[] words) {
-            const string malformed = "malformed command: ";
+            string malformed = "malformed command: " + string.Join (' ', words);
             int button = 0;
             switch (words[0]) {
                 case "move":
                     if (words.Length != 3 || !Number (words[1], out float x) || !Number (words[2], out float y)) {
-                        return malformed + string.Join (' ', words);
+                        return malformed;
                     }
                     Input.mousePosition = new Vector3 (x, y, 0f);
                     return null;
                 case "press":
                 case "release":
                     if (words.Length != 2 || !MouseButton (words[1], out button)) {
-                        return malformed + string.Join (' ', words);
+                        return malformed;
                     }
                     Input.SetMouseButton (button, words[0] == "press");
                     return null;
                 case "scroll":
                     if (words.Length != 2 || !Number (words[1], out float delta)) {
-                        return malformed + string.Join (' ', words);
+                        return malformed;
                     }
                     Input.mouseScrollDelta = new Vector2 (0f, delta);
                     return null;
                 case "shift":
                     if (words.Length != 2 || words[1] != "on" && words[1] != "off") {
-                        return malformed + string.Join (' ', words);
+                        return malformed;
                     }
                     Input.SetKey (KeyCode.LeftShift, words[1] == "on");
                     return null;
                 case "click":
                     if (words.Length < 2 || words.Length > 3 || words.Length == 3 && !MouseButton (words[2], out button)) {
-                        return malformed + string.Join (' ', words);
+                        return malformed;
                     }
                     GameObject target = Find (words[1]);
                     if (target == null) {
