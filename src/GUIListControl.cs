@@ -80,19 +80,19 @@ namespace ZenreVia.MapTool {
             AddItem (null);
         }
         public GameObject AddItem (object args) {
-            GameObject layerInstance = Instantiate (listItemPrefab, Vector3.zero, Quaternion.identity);
+            GameObject itemInstance = Instantiate (listItemPrefab, Vector3.zero, Quaternion.identity);
             // Parenting with false keeps the prefab's local layout. It happens before
             // OnListItemCreate because items can read their sibling index there.
-            layerInstance.transform.SetParent (listTrans, false);
-            layerInstance.GetComponent<GUIListItem> ().OnSelect.AddListener (OnItemSelect);
-            layerInstance.GetComponent<GUIListItem> ().OnToggleSelect.AddListener (OnItemToggleSelect);
+            itemInstance.transform.SetParent (listTrans, false);
+            itemInstance.GetComponent<GUIListItem> ().OnSelect.AddListener (OnItemSelect);
+            itemInstance.GetComponent<GUIListItem> ().OnToggleSelect.AddListener (OnItemToggleSelect);
 
             // Runs after the click listeners are attached, so the item is fully wired before it
             // initialises.
-            layerInstance.GetComponent<GUIListItem> ().OnListItemCreate (args);
+            itemInstance.GetComponent<GUIListItem> ().OnListItemCreate (args);
 
             addEvent.Invoke ();
-            return layerInstance;
+            return itemInstance;
         }
         public void OnRemoveBtnPressed () {
             List<GUIListItem> markForDelete = new List<GUIListItem> ();

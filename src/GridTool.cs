@@ -38,11 +38,11 @@ namespace ZenreVia.MapTool {
         /// </summary>
         /// <param name="camX">The x coordinate of the center of the viewport.</param>
         /// <param name="camY">The y coordinate of the center of the viewport.</param>
-        /// <param name="zoomFactor">The maximum vertical distance visible from the viewport center.</param>
-        void CreateGrid (float camX, float camY, float zoomFactor) {
-            zoom = zoomFactor;
+        /// <param name="camSize">The maximum vertical distance visible from the viewport center.</param>
+        void CreateGrid (float camX, float camY, float camSize) {
+            zoom = camSize;
 
-            float maxX = zoomFactor * Camera.main.aspect;
+            float maxX = camSize * Camera.main.aspect;
             // Line spacing is 1 up to size 30, 5 up to 60 and 10 beyond, e.g. size 45 gives 5.
             int gridRes = zoom > 30 ? (zoom > 60 ? 10 : 5) : 1;
 
