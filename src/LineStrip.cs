@@ -62,7 +62,7 @@ namespace ZenreVia.MapTool {
             line.rectTransform.position = Vector3.zero;
 
             // New strips start opaque black.
-            line.color = new Color (0f, 0f, 0f, 1f);
+            line.color = Color.black;
         }
 
         public void Update () {

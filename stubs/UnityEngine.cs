@@ -65,6 +65,7 @@ namespace UnityEngine {
     public struct Color {
         public float r, g, b, a;
         public Color (float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static Color black => new Color (0f, 0f, 0f, 1f);
     }
 
     public struct Rect {
